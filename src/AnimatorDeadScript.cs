@@ -14,7 +14,7 @@ public class AnimatorDeadScript : MonoBehaviour {
 		if(anim.GetBool("dead"))
 		{
 			anim.SetBool("dead", true);
-			GetComponent<SetDes>().enabled = false;
+			GetComponent<SetDes2>().enabled = false;
 			GetComponent<AIChecking>().enabled = false;
 		}
 	

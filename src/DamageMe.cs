@@ -79,7 +79,7 @@ public class DamageMe : MonoBehaviour {
 	
 		if(!animation)
 		{
-		GetComponent<SetDes>().enabled = false;
+		GetComponent<SetDes2>().enabled = false;
 		}
 		
 		if(animComp)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets.Characters.ThirdPerson;
 
 public class DoorOPen : MonoBehaviour {
 	

@@ -37,7 +37,7 @@ public class ZombieAttack : MonoBehaviour {
         // Once the player is dead this object's SetDes movement is turned off.
         if (playerHealth.value < 1)
         {
-            GetComponent<SetDes>().enabled = false;
+            GetComponent<SetDes2>().enabled = false;
         }
     }
 
