@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Finish line: the player wins if fewer than winDifficulty horses crossed first, and loses if more
-/// did.
+/// Finish line: the player wins if fewer than winDifficulty horses crossed first, and loses
+/// otherwise.
 /// </summary>
 public class Endline : MonoBehaviour {
     bool check;
@@ -25,13 +25,12 @@ public class Endline : MonoBehaviour {
 
         if (other.transform.tag == "Player")
         {
-            // Equal to winDifficulty triggers neither result.
             if (horseCounter < winDifficulty)
             {
 
                 uiScript.Dia_Success();
             }
-            else if (horseCounter > winDifficulty)
+            else
             {
 
                 uiScript.Dia_Failed();
@@ -57,7 +56,7 @@ public class Endline : MonoBehaviour {
             {
                 uiScript.Dia_Success();
             }
-            else if(horseCounter>winDifficulty){
+            else {
 
                 uiScript.Dia_Failed();
             }

@@ -24,6 +24,7 @@ public class MainMenuScript : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            ButtonExit();
         }
     }
 

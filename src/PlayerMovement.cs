@@ -39,19 +39,25 @@ public class PlayerMovement : MonoBehaviour {
 
 	public void AttckButton()
 	{
+		attack = true;
+		Invoke("AttackOff", 0.5f);
+	}
+
+	void AttackOff()
+	{
+		attack = false;
 	}
 	
 	void FixedUpdate () {
-		// Vertical input is divided by 5 and horizontal by 100, so horizontal needs a joystick
-		// value above 10 to pass the 0.1 dead zone, where vertical needs only 0.5.
+		// Both axes are divided by 5, so either needs a joystick value above 0.5 to pass the 0.1
+		// dead zone.
 		float v = joystick.JoystickValue.y/5;
-		float h = joystick.JoystickValue.x/100;
+		float h = joystick.JoystickValue.x/5;
 
 		Debug.Log (v + "Vertical");
 		Debug.Log (h + "Horizontal");
 
-		// This passes the attack field, which this class never sets itself; it is sent to the
-		// animator unchanged on every physics step.
+		// This passes the attack field, which AttckButton sets for half a second.
 		MovementManagement(v, h, attack);
 	}
 
@@ -88,5 +94,8 @@ public class PlayerMovement : MonoBehaviour {
 
 	void Rotating(float horizontal, float vertical)
 	{
+		// Turn toward the stick's direction, easing from the current rotation.
+		Quaternion targetRotation = Quaternion.LookRotation(new Vector3(horizontal, 0f, vertical));
+		transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, turnSmoothing * Time.deltaTime);
 	}
 }

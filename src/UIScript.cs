@@ -154,9 +154,9 @@ public class UIScript : MonoBehaviour
             AdsTest._ShowAdmobIntertitial();
             isGameOver = true;
             DeactiveActiveAll(false);
-            // Adds score before it is set to 500, so the first success in a scene adds 0.
-            PlayerPrefs.SetInt("totalScore", PlayerPrefs.GetInt("totalScore") + score);
+            // A won level adds 500 to totalScore.
             score = 500;
+            PlayerPrefs.SetInt("totalScore", PlayerPrefs.GetInt("totalScore") + score);
 
 
         }

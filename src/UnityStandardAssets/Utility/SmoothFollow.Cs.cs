@@ -4,7 +4,7 @@ using UnityEngine;
 namespace UnityStandardAssets.Utility
 {
     /// <summary>
-    /// Camera that stays distance metres behind the target along its own yaw, eases toward height
+    /// Camera that stays distance metres behind the target, easing round to its yaw and toward height
     /// metres above it, and keeps looking at it.
     /// </summary>
     public class SmoothFollow : MonoBehaviour
@@ -29,12 +29,15 @@ namespace UnityStandardAssets.Utility
             if (!target)
                 return;
 
-            // Calculate the wanted height and the current rotation angle
+            // Calculate the wanted rotation angle and height, and the current ones
+            var wantedRotationAngle = target.eulerAngles.y;
             var wantedHeight = target.position.y + height;
 
-            // Rotation damping is not applied; the camera keeps its own current yaw.
             float currentRotationAngle = transform.eulerAngles.y;
 			var currentHeight = transform.position.y;
+
+			// Damp the rotation around the y-axis
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping*Time.deltaTime);
 
 			// Damp the height
 			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping*Time.deltaTime);
