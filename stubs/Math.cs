@@ -7,7 +7,7 @@ namespace UnityEngine
 	public struct Vector2
 	{
 		public float x, y;
-		public static readonly Vector2 zero = new Vector2(0, 0), one = new Vector2(1, 1);
+		public static readonly Vector2 zero = new Vector2(0, 0);
 
 		public Vector2(float x, float y)
 		{
@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3
@@ -56,8 +55,6 @@ namespace UnityEngine
 			Vector3 d = target - current;
 			return d.magnitude <= maxDistanceDelta ? target : current + d.normalized * maxDistanceDelta;
 		}
-
-		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 	}
 
 	public struct Quaternion

@@ -53,7 +53,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -142,7 +141,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 
 		/// <summary>The box around the collider, centred on its transform.</summary>
 		internal virtual Vector3 Size() { return Vector3.zero; }
@@ -185,7 +184,7 @@ namespace UnityEngine
 	public class BoxCollider2D : Component
 	{
 		public bool enabled = true;
-		public Vector2 offset, size = Vector2.one;
+		public Vector2 offset, size = new Vector2(1, 1);
 	}
 
 	public struct RaycastHit2D
@@ -267,8 +266,9 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public float speed = 1, time;
+		public float speed = 1;
 		public WrapMode wrapMode;
+		internal float time;
 		internal AnimationClip clip;
 	}
 
@@ -287,7 +287,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing != null && playing.name == name; }
 		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
 
