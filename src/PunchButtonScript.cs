@@ -89,12 +89,9 @@ public class PunchButtonScript : MonoBehaviour {
 
 				if(t.phase == TouchPhase.Ended)
 				{
-					// On touch end, the flag is cleared only when the finger lifts over the
-					// button, so sliding off the button leaves it set.
-					if(hit && hit.collider.name == "Punch")
-				 	{
-						PlayerPrefs.SetInt("attacking", 0);
-					}
+					// On touch end, the flag is cleared wherever the finger lifts, as the mouse
+					// path does on release.
+					PlayerPrefs.SetInt("attacking", 0);
 				}
 
 				if(t.phase == TouchPhase.Canceled)

@@ -112,6 +112,13 @@ public class CombatTests : SceneTest
 		Input.touches = new[] { new Touch { position = Scenes.punchButton, phase = TouchPhase.Ended } };
 		Engine.Frame(dt);
 		Assert.Equal(0, PlayerPrefs.GetInt("attacking"));
+		Run(0.4f);
+		Input.touches = new[] { new Touch { position = Scenes.punchButton, phase = TouchPhase.Began } };
+		Engine.Frame(dt);
+		Assert.Equal(1, PlayerPrefs.GetInt("attacking"));
+		Input.touches = new[] { new Touch { position = Vector2.zero, phase = TouchPhase.Ended } };
+		Engine.Frame(dt);
+		Assert.Equal(0, PlayerPrefs.GetInt("attacking"));
 	}
 
 	[Fact]
