@@ -12,6 +12,14 @@ public class Monster : MonoBehaviour {
         EasyTouch.On_TouchStart += On_TouchStart;
     }
 
+    /// <summary>
+    /// Unsubscribe to events
+    /// </summary>
+    void OnDisable()
+    {
+        EasyTouch.On_TouchStart -= On_TouchStart;
+    }
+
    
     #endregion
 

@@ -196,7 +196,7 @@ public class CombatTests : SceneTest
 		Make<Camera>("Main Camera", "MainCamera");
 		Make<EasyTouch>("EasyTouch");
 		Monster monster = Make<Monster>("Monster");
-		monster.enemy = new GameObject("Zombie");
+		monster.enemy = new GameObject("Zombie") { tag = "Enemy" };
 		BoxCollider target = Make<BoxCollider>("Target");
 		target.transform.position = new Vector3(0, 0, 10);
 		Engine.Frame(dt);
@@ -211,5 +211,17 @@ public class CombatTests : SceneTest
 		Vector3 spawned = GameObject.Find("Zombie(Clone)").transform.position;
 		Assert.Equal(0.6f * System.Math.Tan(System.Math.PI / 6), spawned.y, 3);
 		Assert.Equal(0.6f, spawned.z, 3);
+
+		monster.enabled = false;
+		target = Make<BoxCollider>("Target");
+		target.transform.position = new Vector3(0, 0, 10);
+		Input.touches = new[] { new Touch { position = new Vector2(400, 240), phase = TouchPhase.Began } };
+		Engine.Frame(dt);
+		Assert.True(target);
+		monster.enabled = true;
+		Input.touches = new[] { new Touch { position = new Vector2(400, 240), phase = TouchPhase.Began } };
+		Engine.Frame(dt);
+		Assert.False(target);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy").Length);
 	}
 }
