@@ -20,6 +20,7 @@ public class DontEnter : MonoBehaviour {
 	{
 		if(other.transform.tag== "Player")
 		{
+			CancelInvoke("TextHide");
 			Text.SetActive(true);
 		}
 	}

@@ -318,7 +318,12 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time)
 		{
-			StartCoroutine(Later(methodName, time));
+			StartCoroutine(Later(methodName, time)).invoke = methodName;
+		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Engine.routines.RemoveAll(c => c.owner == this && c.invoke == methodName);
 		}
 
 		IEnumerator Later(string methodName, float time)
@@ -340,6 +345,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float due;
+		internal string invoke;
 	}
 
 	public sealed class WaitForSeconds
