@@ -17,13 +17,13 @@ public class SetDes2 : MonoBehaviour {
     bool myCheck;
 
     public bool check;
-    float x;
+    float attackTimer;
     Slider healthOfPlayer;
     public AnimationClip aniAttack;
     void Start()
     {
         healthOfPlayer = GameObject.FindGameObjectWithTag("HealthSlider").GetComponent<Slider>();
-        x = 1.6f;
+        attackTimer = 1.6f;
         anim = GetComponent<Animation>();
         anim.Play("idle");
 
@@ -55,12 +55,12 @@ public class SetDes2 : MonoBehaviour {
             // tilting up or down.
             transform.LookAt(new Vector3(player.position.x, transform.position.y, player.position.z));
 
-            // x is a countdown in seconds between attack animations; it starts at 1.6 and resets
+            // attackTimer is a countdown in seconds between attack animations; it starts at 1.6 and resets
             // to 1.5, so the first swing comes slightly later than the rest.
-            x = x - Time.deltaTime;
-            if (x < 0.001f) {
+            attackTimer = attackTimer - Time.deltaTime;
+            if (attackTimer < 0.001f) {
 
-                x = 1.5f;
+                attackTimer = 1.5f;
                 // The attack animation is skipped once the health slider reaches zero, but the
                 // Invoke below still runs.
                 if ( healthOfPlayer.value > 0) 
