@@ -9,7 +9,7 @@ public class PunchButtonScript : MonoBehaviour {
 
 	RaycastHit2D hit;
 	bool isTouchStart;
-	AudioClip c;
+	AudioClip wooshClip;
 
 	public float tdelay;
 	public float delayAfterHit;
@@ -18,7 +18,7 @@ public class PunchButtonScript : MonoBehaviour {
 	void Start () {
 		isTouchStart = false;
 		tdelay = 0.0f;
-		c = Resources.Load ("woosh") as AudioClip;
+		wooshClip = Resources.Load ("woosh") as AudioClip;
 
 
 	}
@@ -45,8 +45,8 @@ public class PunchButtonScript : MonoBehaviour {
 		// which is slightly before the full delayAfterHit has elapsed.
 		if(Input.GetMouseButtonDown(0) && tdelay < 0.1f && hit && hit.collider.name == "Punch")
 		{
-			GetComponent<AudioSource>().clip = c;
-			GetComponent<AudioSource>().PlayOneShot(c);
+			GetComponent<AudioSource>().clip = wooshClip;
+			GetComponent<AudioSource>().PlayOneShot(wooshClip);
 			IHitEnemy.isBatHit = false;
 			tdelay = delayAfterHit;
 			PlayerPrefs.SetInt("attacking", 1);
@@ -65,20 +65,18 @@ public class PunchButtonScript : MonoBehaviour {
 	{
 		if (Input.touchCount > 0) 
 		{
-			Touch [] tchs = Input.touches;
-
-		foreach(Touch t in tchs)
+		foreach(Touch t in Input.touches)
 			{
 				hit = Physics2D.Raycast(t.position,Vector2.zero);
 				if(t.phase == TouchPhase.Began)
 				{
 					if(hit && hit.collider.name == "Punch" && tdelay < 0.1f)
 				 	{
-						GetComponent<AudioSource>().clip = c;
+						GetComponent<AudioSource>().clip = wooshClip;
 						if(!GetComponent<AudioSource>().isPlaying)
 						{
 							
-							GetComponent<AudioSource>().PlayOneShot(c);
+							GetComponent<AudioSource>().PlayOneShot(wooshClip);
 						}
 							IHitEnemy.isBatHit = false;
 							tdelay = delayAfterHit;
@@ -96,10 +94,10 @@ public class PunchButtonScript : MonoBehaviour {
 
 				if(t.phase == TouchPhase.Canceled)
 				{
-					GetComponent<AudioSource>().clip = c;
+					GetComponent<AudioSource>().clip = wooshClip;
 					if(!GetComponent<AudioSource>().isPlaying)
 					{
-						GetComponent<AudioSource>().PlayOneShot(c);
+						GetComponent<AudioSource>().PlayOneShot(wooshClip);
 					}
 					PlayerPrefs.SetInt("attacking", 0);
 				}
