@@ -4,12 +4,12 @@ using UnityEngine.UI;
 public class CheckingRendering : MonoBehaviour {
 	
 	public GameObject lifebar1;
-	Renderer isVisibleObjet;
+	Renderer objectRenderer;
 	
 	// Use this for initialization
 	void Start () {
 	
-		isVisibleObjet = gameObject.GetComponent<Renderer>();
+		objectRenderer = gameObject.GetComponent<Renderer>();
 	
 	}
 	

@@ -13,10 +13,10 @@ public class ZombieAttack2 : MonoBehaviour {
     public GameObject Player;
     AudioSource source;
     public AudioClip playerHitSound;
-    bool uniCheck;
+    bool deathStarted;
     // Use this for initialization
     void Start () {
-        uniCheck = false;
+        deathStarted = false;
         Player = GameObject.FindGameObjectWithTag("Player");
         playerHealth = GameObject.FindGameObjectWithTag("HealthSlider").GetComponent<Slider>();
         anim = GetComponent<Animation>();
@@ -31,10 +31,10 @@ public class ZombieAttack2 : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
-        // uniCheck makes the death sequence start only once.
-        if(dm.healthCounter < 1 && !uniCheck)
+        // deathStarted makes the death sequence start only once.
+        if(dm.healthCounter < 1 && !deathStarted)
         {
-            uniCheck = true;
+            deathStarted = true;
             anim.Play("fallBack");
             anim["fallBack"].wrapMode = WrapMode.Once;
             anim["attack1"].speed = 1.9F;
