@@ -18,7 +18,7 @@ public class Bullet : MonoBehaviour {
         if (Time.realtimeSinceStartup - startTime < 2) 
         {
             transform.Translate(
-                new Vector3(0, 0, 1) * 0.8f * Time.deltaTime) ; 
+                Vector3.forward * 0.8f * Time.deltaTime) ; 
  
         }
         else 

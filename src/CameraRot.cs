@@ -6,7 +6,7 @@ public class CameraRot : MonoBehaviour
 	
 	public Camera cam;
 	
-	private Vector2 rotXY = new Vector2(0f,0f);
+	private Vector2 rotXY = Vector2.zero;
 	public float inverted;
 	public float smoothFactor  = 0.1f;
 	private Touch myTouch ;
