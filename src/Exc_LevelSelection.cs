@@ -41,10 +41,10 @@ public class Exc_LevelSelection : MonoBehaviour {
 	void Update () {
 	
 	}
-    public void OpenLevel(int a)
+    public void OpenLevel(int level)
     {
         loading.SetActive(true);
-        Application.LoadLevel(a);
+        Application.LoadLevel(level);
     }
 
     public void ButtonBack()

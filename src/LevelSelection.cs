@@ -20,14 +20,14 @@ public class LevelSelection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// a is a scene build index passed from the button; the loading panel is shown before the load
+	/// level is a scene build index passed from the button; the loading panel is shown before the load
 	/// starts.
 	/// </summary>
-	public void OpenLevel(int a)
+	public void OpenLevel(int level)
 	{
 
 		loading.SetActive (true);
-		Application.LoadLevel (a);
+		Application.LoadLevel (level);
 	}
 
 }

@@ -241,11 +241,11 @@ public class UIScript : MonoBehaviour
     }
 
 
-    void DeactiveActiveAll(bool a)
+    void DeactiveActiveAll(bool active)
     {
         foreach (GameObject go in hideAll)
         {
-            go.SetActive(a);
+            go.SetActive(active);
         }
     }
 
