@@ -19,7 +19,7 @@ public class UIScript : MonoBehaviour
     public int citizenCount;
     public Text citizenKillText;
     int score;
-    int gameTime;
+    int shownSeconds;
     public Text timeText;
     public Text ScoreText;
     public Text mainTimeText;
@@ -105,13 +105,13 @@ public class UIScript : MonoBehaviour
             }
 
         }
-        mainTimeText.text = gameTime.ToString();
-        timeText.text = gameTime.ToString();
+        mainTimeText.text = shownSeconds.ToString();
+        timeText.text = shownSeconds.ToString();
         ScoreText.text = PlayerPrefs.GetInt("totalScore").ToString();
-        timeText2.text = gameTime.ToString();
-        // gameTime is the whole-second countdown shown to the player, e.g. 19.7 s displays as 19;
+        timeText2.text = shownSeconds.ToString();
+        // shownSeconds is the whole-second countdown shown to the player, e.g. 19.7 s displays as 19;
         // the text above shows the value from the previous frame.
-        gameTime = (int)gametime;
+        shownSeconds = (int)gametime;
 
         
         if (!isGamePuased && !isGameOver && isGameStart)
