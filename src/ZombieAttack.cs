@@ -18,7 +18,7 @@ public class ZombieAttack : MonoBehaviour {
     {
         source = gameObject.AddComponent<AudioSource>();
         // The hit clip is loaded 0.5 s after start, so a hit before then plays a null clip.
-        Invoke("Delay", .5f);
+        Invoke("LoadHitSound", .5f);
 
         Player = GameObject.FindGameObjectWithTag("Player");
         playerHealth = GameObject.FindGameObjectWithTag("HealthSlider").GetComponent<Slider>();
@@ -26,7 +26,7 @@ public class ZombieAttack : MonoBehaviour {
     }
 
 
-    void Delay()
+    void LoadHitSound()
     {
         playerHitSound = Resources.Load("hit") as AudioClip;
     }

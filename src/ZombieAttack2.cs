@@ -22,10 +22,10 @@ public class ZombieAttack2 : MonoBehaviour {
         anim = GetComponent<Animation>();
         source = gameObject.AddComponent<AudioSource>();
         source.volume = 0.5f;
-        Invoke("Delay", .5f);
+        Invoke("LoadHitSound", .5f);
     }
 
-    void Delay()
+    void LoadHitSound()
     {
         playerHitSound = Resources.Load("hit") as AudioClip;
     }
